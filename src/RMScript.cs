@@ -96,6 +96,7 @@ public partial class RMScript : RandomMap {
     string triggerLocation = null;
     // this is the index of the trigger we use to move the army
     int TriggerMoveIndex = -1;
+    int TriggerLoopIndex = -1;
     // this is the index of the trigger we use to deploy our unit
     int TriggerSpawnIndex = -1;
     // create the deployment army
@@ -144,15 +145,15 @@ public partial class RMScript : RandomMap {
         if(bForceArmy) {
           // The loop trigger keeps sending the deploy army to the target every 19 seconds, so
           // units that stop or get pulled off course head back to it.
-          CreateTrigger((campPrefix + m_CurrentCampIndex + "_TRIGGER_LOOP"), false, false, true);
+          TriggerLoopIndex = CreateTrigger((campPrefix + m_CurrentCampIndex + "_TRIGGER_LOOP"), false, false, true);
           TriggerCondition_Timer(19);
           TriggerEffect_ArmyMove(playerID, deployArmy, strTargetLoc, "true");
         }
 
         // Create a trigger to move the attacker army
         TriggerMoveIndex = CreateTrigger((campPrefix + m_CurrentCampIndex + "_TRIGGER_MOVE"), false, false);
-        // send the attacking army to the player target
-        TriggerEffect_ArmyMove(playerID, deployArmy, strTargetLoc, "true");
+        // send the attacking army to the player target, and start the loop trigger if there is one
+        TriggerEffect_ArmyMove(playerID, deployArmy, strTargetLoc, "true", TriggerLoopIndex);
       }
 
       // The spawn trigger fires repeatedly on the spawn interval and deploys one unit each time
@@ -167,9 +168,8 @@ public partial class RMScript : RandomMap {
         TriggerCondition_ArmyDistanceToPoint(playerID, spawnArmy, triggerLocation, "<", 10);
       }
       if(MaintainCount > 0) {
-        // This variant keeps spawning while the count is at or below MaintainCount, so it can
-        // reach MaintainCount + 1; the location variant uses "<".
-        TriggerCondition_PlayerUnitCount(playerID, strDeployUnit, "<=", MaintainCount);
+        // Spawning pauses once the player has MaintainCount of the deploy unit.
+        TriggerCondition_PlayerUnitCount(playerID, strDeployUnit, "<", MaintainCount);
       }
 
       if(!string.IsNullOrEmpty(strReqQuestVar)) {
