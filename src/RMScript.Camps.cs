@@ -8,7 +8,7 @@ public partial class RMScript {
   private readonly string _gtCampDeployUnit = "GT_Attacker";
   private readonly string _gtCampGrouping = "GT_AttackerCampGrouping";
   private readonly int _gtCampMaintainCount = 10;
-  private Class _gtCampClass = new Class("GT_Camp");
+  private readonly Class _gtCampClass = new Class("GT_Camp");
 
   // Makes the attacker camps, whose units move to the defenders' side: quest area A, by the town
   // centre.

@@ -84,12 +84,14 @@ public class Area {
   }
 }
 
+// every kind keeps the distance that it asks for
 public class Constraint {
   public string Name;
-  public float BufferDistance;
+  public float Distance, BufferDistance;
 
-  public Constraint(string name) {
+  public Constraint(string name, float distance) {
     Name = name;
+    Distance = distance;
   }
 
   public void SetBufferDistance(float distance) {
@@ -99,33 +101,27 @@ public class Constraint {
 
 public class ClassDistanceConstraint : Constraint {
   public Class Class;
-  public float Distance;
 
-  public ClassDistanceConstraint(string name, Class avoidClass, float distance) : base(name) {
+  public ClassDistanceConstraint(string name, Class avoidClass, float distance) : base(name, distance) {
     Class = avoidClass;
-    Distance = distance;
   }
 }
 
 public class TypeDistanceConstraint : Constraint {
   public string Type;
-  public float Distance;
 
-  public TypeDistanceConstraint(string name, string type, float distance) : base(name) {
+  public TypeDistanceConstraint(string name, string type, float distance) : base(name, distance) {
     Type = type;
-    Distance = distance;
   }
 }
 
 public class TerrainDistanceConstraint : Constraint {
   public string Terrain;
   public bool SameTerrain;
-  public float Distance;
 
-  public TerrainDistanceConstraint(string name, string terrain, bool sameTerrain, float distance) : base(name) {
+  public TerrainDistanceConstraint(string name, string terrain, bool sameTerrain, float distance) : base(name, distance) {
     Terrain = terrain;
     SameTerrain = sameTerrain;
-    Distance = distance;
   }
 }
 
@@ -136,11 +132,9 @@ public class TerrainMaxDistanceConstraint : TerrainDistanceConstraint {
 
 public class EdgeDistanceConstraint : Constraint {
   public Area Area;
-  public float Distance;
 
-  public EdgeDistanceConstraint(string name, Area area, float distance) : base(name) {
+  public EdgeDistanceConstraint(string name, Area area, float distance) : base(name, distance) {
     Area = area;
-    Distance = distance;
   }
 }
 
