@@ -43,18 +43,19 @@ public class ObjectDef {
     return unit == null ? -1 : unit.ID;
   }
 
-  private void Place(int player, float x, float z, float distance) {
+  // a point at that distance from x, z in a random direction, inside the map
+  private static (float X, float Z) Around(float x, float z, float distance) {
     double angle = RandomMap.RandFloat(0, 2 * (float)Math.PI);
+    return (RandomMap.ClampX(x + distance * (float)Math.Cos(angle)), RandomMap.ClampZ(z + distance * (float)Math.Sin(angle)));
+  }
+
+  private void Place(int player, float x, float z, float distance) {
     Placement placement = new Placement { Name = Name, Player = player };
-    placement.X = RandomMap.ClampX(x + distance * (float)Math.Cos(angle));
-    placement.Z = RandomMap.ClampZ(z + distance * (float)Math.Sin(angle));
+    (placement.X, placement.Z) = Around(x, z, distance);
     foreach(var item in Items) {
       for(int i = 0; i < item.Count; i++) {
-        double unitAngle = RandomMap.RandFloat(0, 2 * (float)Math.PI);
-        float unitDistance = RandomMap.RandFloat(0, item.ClusterDistance);
         Unit unit = new Unit { ID = RandomMap.Units.Count, Player = player, DefID = mID, Type = item.Type };
-        unit.X = RandomMap.ClampX(placement.X + unitDistance * (float)Math.Cos(unitAngle));
-        unit.Z = RandomMap.ClampZ(placement.Z + unitDistance * (float)Math.Sin(unitAngle));
+        (unit.X, unit.Z) = Around(placement.X, placement.Z, RandomMap.RandFloat(0, item.ClusterDistance));
         RandomMap.Units.Add(unit);
         placement.Units.Add(unit);
       }

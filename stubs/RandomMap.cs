@@ -12,20 +12,24 @@ public abstract class RandomMap {
   // an area tile is this many metres a side
   public const float TileSize = 2.0f;
 
-  public static Dictionary<string, string> Variables = new Dictionary<string, string>();
-  public static Random Rng = new Random();
+  public static Dictionary<string, string> Variables;
+  public static Random Rng;
   public static int MapSizeX, MapSizeZ, PlacementTeam, ObjectDefCount;
   public static string MapType, WaterType, StatusText;
   public static float WaterHeight, StatusProgress, SectionStart, SectionEnd;
-  public static List<string> InfoLines = new List<string>();
-  public static List<(int Player, float X, float Z)> PlayerStarts = new List<(int, float, float)>();
-  public static List<Area> BuiltAreas = new List<Area>();
-  public static List<Unit> Units = new List<Unit>();
-  public static List<Placement> Placements = new List<Placement>();
-  public static List<Army> Armies = new List<Army>();
-  public static List<Grouping> Groupings = new List<Grouping>();
-  public static List<Trigger> Triggers = new List<Trigger>();
+  public static List<string> InfoLines;
+  public static List<(int Player, float X, float Z)> PlayerStarts;
+  public static List<Area> BuiltAreas;
+  public static List<Unit> Units;
+  public static List<Placement> Placements;
+  public static List<Army> Armies;
+  public static List<Grouping> Groupings;
+  public static List<Trigger> Triggers;
   private static TriggerPart lastTriggerPart;
+
+  static RandomMap() {
+    NewMap(new Dictionary<string, string>());
+  }
 
   // Starts a new, empty map from the given variables; the variable "seed" seeds the random numbers.
   public static void NewMap(Dictionary<string, string> variables) {

@@ -71,7 +71,8 @@ public class MapTests {
   [Fact]
   public void CampsMoveTheirArmiesToTheTargetUnderRisingIndices() {
     Host.Start("seed=5");
-    string target = RandomMap.GetTriggerLocationString(RandomMap.FindBuiltArea("Quest_Area_A").X, RandomMap.FindBuiltArea("Quest_Area_A").Z);
+    Area questAreaA = RandomMap.FindBuiltArea("Quest_Area_A");
+    string target = RandomMap.GetTriggerLocationString(questAreaA.X, questAreaA.Z);
     string[] camps = { "UtilsCA_CAMPA_1001", "UtilsCA_CAMPA_1002", "UtilsCA_CAMPL_1003", "UtilsCA_CAMPL_1004", "UtilsCA_CAMPL_1005" };
 
     Assert.Equal(camps, RandomMap.Triggers.Where(t => t.Name.EndsWith("_TRIGGER_SPAWN")).Select(t => t.Name.Replace("_TRIGGER_SPAWN", "")));
