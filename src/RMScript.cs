@@ -574,7 +574,7 @@ public partial class RMScript : RandomMap {
       hillArea.SetMaxBlobDistance(15);
       // Bigger hills may rise higher: the ceiling scales linearly from 2 m at 100 tiles to 4 m at
       // 250 tiles, so a 175-tile hill gets a height drawn from 2 to 3 m.
-      float maxHeight = 2.0f + (4.0f - 2.0f) * (hillBlobbiness - 100) / ((float)(250 - 100));
+      float maxHeight = 2.0f + (4.0f - 2.0f) * (hillBlobbiness - 100) / (250 - 100);
       float height = RandomMap.RandFloat(2.0f, maxHeight);
       hillArea.SetBaseHeight(height);
       hillArea.SetElevationType(ElevationType.ELEVATION_HILL);
@@ -594,7 +594,7 @@ public partial class RMScript : RandomMap {
     RandomMap.SetStatusText("", 0.6f);
 
     // Gives 8 patches at Small, 16 at Standard and 32 at Large.
-    int forestPatches = 8 * ((int)forestMultiplier);
+    int forestPatches = 8 * forestMultiplier;
     int forestFails = 0;
     for(int i = 0; i < forestPatches; i++) {
       Area forestArea = new Area("forest" + i);
@@ -667,7 +667,7 @@ public partial class RMScript : RandomMap {
     int amountOfAnimals = RandomMap.RandInt(6, 8);
     // Starting at 1 with a strict bound makes 10 * multiplier - 1 areas: 9 at Small, 19 at
     // Standard, 39 at Large.
-    for(int i = 1; i < 10 * ((int)forestMultiplier); i++) {
+    for(int i = 1; i < 10 * forestMultiplier; i++) {
       GenericHuntingArea huntingArea = new GenericHuntingArea(region, huntableType, amountOfAnimals);
       huntingArea.MainArea.AddConstraint(avoidQuestTargets);
       huntingArea.MainArea.AddConstraint(avoidCliffs);
@@ -692,7 +692,7 @@ public partial class RMScript : RandomMap {
       Predator.AddConstraint(predatorAvoidsPred);
       Predator.AddConstraint(predatorAvoidsForest);
       Predator.AddConstraint(avoidQuestTargetsFar);
-      Predator.PlaceAtLoc(0, 0.5f, 0.5f, 2 * ((int)forestMultiplier));
+      Predator.PlaceAtLoc(0, 0.5f, 0.5f, 2 * forestMultiplier);
 
       ObjectDef Dangerous = new ObjectDef("dangerous");
       Dangerous.AddItem(dangerousType, suggestedDangerousTypeNum, 4.0f);
@@ -706,7 +706,7 @@ public partial class RMScript : RandomMap {
       Dangerous.AddConstraint(avoidQuestTargets);
       // Starting at 1 places 3 * multiplier - 1 dangerous groups: 2 at Small, 5 at Standard, 11 at
       // Large.
-      for(int i = 1; i < 3 * ((int)forestMultiplier); i++) {
+      for(int i = 1; i < 3 * forestMultiplier; i++) {
         Dangerous.PlaceAtLoc(0, 0.5f, 0.5f, 1);
       }
     }
@@ -714,7 +714,7 @@ public partial class RMScript : RandomMap {
     int berryAmount = -1;
     {
       ObjectDef berries = new ObjectDef("BerryBush");
-      berryAmount = 3 * ((int)forestMultiplier);
+      berryAmount = 3 * forestMultiplier;
       berries.AddItem("BerryBush", 4, 3.0f);
       berries.SetMinDistance(0.0f);
       berries.SetMaxDistance(RandomMap.XFractionToMeters(.5f));
@@ -746,7 +746,7 @@ public partial class RMScript : RandomMap {
     // landConstraint keeps fish at least 3 m from land, and nearShore keeps them within 6 m of it,
     // so shore fish fall in a strip 3 to 6 m off the coast.
     greekShoreFish.AddConstraint(landConstraint);
-    greekShoreFish.PlaceAtLoc(0, 0.5f, 0.5f, 8 * ((int)forestMultiplier));
+    greekShoreFish.PlaceAtLoc(0, 0.5f, 0.5f, 8 * forestMultiplier);
 
     ObjectDef deepWaterFish = new ObjectDef("fish");
     deepWaterFish.AddItem("Resource_Fish", 1, 0.0f);
@@ -754,7 +754,7 @@ public partial class RMScript : RandomMap {
     deepWaterFish.SetMaxDistance(RandomMap.XFractionToMeters(.5f));
     deepWaterFish.AddConstraint(fishVsFish);
     deepWaterFish.AddConstraint(landConstraint);
-    deepWaterFish.PlaceAtLoc(0, 0.5f, 0.5f, 7 * ((int)forestMultiplier));
+    deepWaterFish.PlaceAtLoc(0, 0.5f, 0.5f, 7 * forestMultiplier);
     //Nuggets
     {
       int nuggets = RandomMap.RandInt(3, 5);
