@@ -176,9 +176,9 @@ public partial class RMScript : RandomMap {
         TriggerCondition_QuestVarCheck(strReqQuestVar, "==", 0);
       }
 
-      // Spawning pauses while the player has 180 or more population, matching m_MaxPopAllowed, and
-      // stops for good once ATTACK_COMPLETE is no longer 0.
-      TriggerCondition_PlayerPopulation(playerID, "<", 180);
+      // Spawning pauses while the player has m_MaxPopAllowed or more population, and stops for good
+      // once ATTACK_COMPLETE is no longer 0.
+      TriggerCondition_PlayerPopulation(playerID, "<", m_MaxPopAllowed);
       TriggerCondition_QuestVarCheck("ATTACK_COMPLETE", "==", 0);
       // Send the units from the platform
       TriggerEffect_ArmyDeploy(playerID, deployArmy, strDeployUnit, triggerLocation, 1, deployFlag);
@@ -295,7 +295,7 @@ public partial class RMScript : RandomMap {
       TriggerCondition_QuestVarCheck(strReqQuestVar, "==", 0);
     }
 
-    TriggerCondition_PlayerPopulation(playerID, "<", 180);
+    TriggerCondition_PlayerPopulation(playerID, "<", m_MaxPopAllowed);
     TriggerCondition_QuestVarCheck("ATTACK_COMPLETE", "==", 0);
     // Send the units from the platform
     TriggerEffect_ArmyDeploy(playerID, deployArmy, strDeployUnit, triggerLocation, 1, deployFlag);
