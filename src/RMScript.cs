@@ -563,8 +563,8 @@ public partial class RMScript : RandomMap {
     RandomMap.SetStatusText("", 0.5f);
     for(int hillNum = 0; hillNum < 12; hillNum++) {
       Area hillArea = new Area("hill" + hillNum);
-      int hillBlobbiness = RandomMap.RandInt(100, 250);
-      float hillBlobSideLength = RandomMap.AreaTilesToFraction(hillBlobbiness);
+      int hillTiles = RandomMap.RandInt(100, 250);
+      float hillBlobSideLength = RandomMap.AreaTilesToFraction(hillTiles);
       hillArea.SetSize(hillBlobSideLength, hillBlobSideLength);
       hillArea.SetCoherence(RandomMap.RandFloat(0.7f, 0.9f));
       hillArea.SetSmoothDistance(RandomMap.RandInt(5, 10));
@@ -574,7 +574,7 @@ public partial class RMScript : RandomMap {
       hillArea.SetMaxBlobDistance(15);
       // Bigger hills may rise higher: the ceiling scales linearly from 2 m at 100 tiles to 4 m at
       // 250 tiles, so a 175-tile hill gets a height drawn from 2 to 3 m.
-      float maxHeight = 2.0f + (4.0f - 2.0f) * (hillBlobbiness - 100) / (250 - 100);
+      float maxHeight = 2.0f + (4.0f - 2.0f) * (hillTiles - 100) / (250 - 100);
       float height = RandomMap.RandFloat(2.0f, maxHeight);
       hillArea.SetBaseHeight(height);
       hillArea.SetElevationType(ElevationType.ELEVATION_HILL);
