@@ -759,19 +759,19 @@ public partial class RMScript : RandomMap {
     {
       int nuggets = RandomMap.RandInt(3, 5);
       for(int i = 0; i < nuggets; i++) {
-        Nugget nug1 = new Nugget(i);
+        Nugget nugget = new Nugget(i);
         // Skips nugget indices that do not resolve to a valid nugget, so fewer than the drawn
         // count may appear.
-        if(nug1.IsValid()) {
-          nug1.SetMinDistance(0.0f);
-          nug1.SetMaxDistance(RandomMap.XFractionToMeters(.5f));
-          nug1.AddToClass(nuggetClass);
-          nug1.AddConstraint(avoidForest);
-          nug1.AddConstraint(avoidWater);
-          nug1.AddConstraint(nuggetAvoidsPlayer);
-          nug1.AddConstraint(nuggetAvoidsNugget);
-          nug1.AddConstraint(avoidQuestTargets);
-          nug1.PlaceAtLoc(0, 0.5f, 0.5f, 1);
+        if(nugget.IsValid()) {
+          nugget.SetMinDistance(0.0f);
+          nugget.SetMaxDistance(RandomMap.XFractionToMeters(.5f));
+          nugget.AddToClass(nuggetClass);
+          nugget.AddConstraint(avoidForest);
+          nugget.AddConstraint(avoidWater);
+          nugget.AddConstraint(nuggetAvoidsPlayer);
+          nugget.AddConstraint(nuggetAvoidsNugget);
+          nugget.AddConstraint(avoidQuestTargets);
+          nugget.PlaceAtLoc(0, 0.5f, 0.5f, 1);
         }
       }
     }
